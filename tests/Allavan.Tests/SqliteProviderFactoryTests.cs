@@ -97,7 +97,7 @@ namespace Allavan.Tests
                 Assert.Equal(1, added);
                 Assert.Equal(
                     new[] { typeof(bool), typeof(DateTime), typeof(decimal), typeof(long), typeof(double), typeof(float), typeof(byte[]), typeof(string), providerType },
-                    new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 }.Select(i => table.Columns[i].DataType));
+                    table.Columns.Cast<DataColumn>().Select(c => c.DataType));
                 Assert.Equal(
                     new object[] { true, new DateTime(2020, 1, 2), 2.5m, 42L, 1.25, 0.5f, new byte[] { 1, 2 }, "hi", 7L },
                     table.Rows[0].ItemArray);
