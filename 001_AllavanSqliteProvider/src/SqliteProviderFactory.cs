@@ -48,9 +48,9 @@ namespace Allavan.SqliteProvider
         private sealed class SqliteWebDataAdapter : DbDataAdapter
         {
             /// <summary>
-            /// Builds one new table, adds it to dataSet only after every row has been read, and
-            /// returns the number of rows added. If reading or converting throws, dataSet gets no
-            /// new table.
+            /// Builds one new table, adds it to dataSet only after every row has been read, in place
+            /// of a table with the same name, and returns the number of rows added. If reading or
+            /// converting throws, dataSet gets no new table and keeps its old one.
             /// </summary>
             protected override int Fill(
                 DataSet dataSet,
@@ -140,6 +140,14 @@ namespace Allavan.SqliteProvider
 
                             table.Rows.Add(values);
                             added++;
+                        }
+
+                        // Filling the same name again refreshes that table instead of making Add
+                        // throw. A table whose name differs only in case is not replaced.
+                        DataTable oldTable = dataSet.Tables.Contains(table.TableName) ? dataSet.Tables[table.TableName] : null;
+                        if (oldTable != null && oldTable.TableName == table.TableName)
+                        {
+                            dataSet.Tables.Remove(oldTable);
                         }
 
                         dataSet.Tables.Add(table);

@@ -155,6 +155,11 @@ namespace Allavan.Tests
 
                 Assert.Equal(new object[] { 2L, 3L }, dataSet.Tables["Page"].Rows.Cast<DataRow>().Select(r => r[0]));
                 Assert.Equal(new object[] { 3L, 4L, 5L }, dataSet.Tables["Rest"].Rows.Cast<DataRow>().Select(r => r[0]));
+
+                // Filling the same name again refreshes that table.
+                Assert.Equal(1, adapter.Fill(dataSet, 4, 0, "Page"));
+                Assert.Equal(new[] { "Rest", "Page" }, dataSet.Tables.Cast<DataTable>().Select(t => t.TableName));
+                Assert.Equal(new object[] { 5L }, dataSet.Tables["Page"].Rows.Cast<DataRow>().Select(r => r[0]));
             }
         }
 
