@@ -134,8 +134,7 @@ namespace Allavan.SqliteProvider
 
                             for (int i = 0; i < reader.FieldCount; i++)
                             {
-                                object rawValue = reader.GetValue(i);
-                                values[i] = ConvertValue(rawValue, columnTypes[i]);
+                                values[i] = ConvertValue(reader.GetValue(i), columnTypes[i]);
                             }
 
                             table.Rows.Add(values);
@@ -300,35 +299,33 @@ namespace Allavan.SqliteProvider
 
                     if (targetType == typeof(decimal))
                     {
-                        decimal parsed;
-                        if (!decimal.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed))
+                        decimal parsedDecimal;
+                        if (!decimal.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedDecimal))
                         {
                             return DBNull.Value;
                         }
 
-                        return parsed;
+                        return parsedDecimal;
                     }
 
                     if (targetType == typeof(double))
                     {
-                        double parsed;
-                        if (!double.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed))
+                        double parsedDouble;
+                        if (!double.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedDouble))
                         {
                             return DBNull.Value;
                         }
 
-                        return parsed;
+                        return parsedDouble;
                     }
 
+                    float parsedFloat;
+                    if (!float.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedFloat))
                     {
-                        float parsed;
-                        if (!float.TryParse(numericText, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed))
-                        {
-                            return DBNull.Value;
-                        }
-
-                        return parsed;
+                        return DBNull.Value;
                     }
+
+                    return parsedFloat;
                 }
 
                 if (targetType == typeof(long))
